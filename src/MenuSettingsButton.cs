@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class MenuSettingsButton : MonoBehaviour
+{
+	private GameObject panel;
+	private GameObject panel2;
+	/// <summary>
+	/// Static, so the open/closed state is shared by every instance and survives scene reloads; a
+	/// second button toggles the same flag.
+	/// </summary>
+	private static bool switch1=false;
+	public void OnClickSettings()
+	{
+		if(switch1==false)
+		{
+			panel=GameObject.Find("PanelMenu");
+			panel.GetComponent<CanvasGroup>().alpha = 1f;
+			panel.GetComponent<CanvasGroup>().blocksRaycasts = true;
+			panel.GetComponent<CanvasGroup>().interactable = true;
+			switch1=true;
+			
+			panel2=GameObject.Find("PanelButtons");
+			panel2.GetComponent<CanvasGroup>().alpha = 0f;
+			panel2.GetComponent<CanvasGroup>().blocksRaycasts = false;
+			panel2.GetComponent<CanvasGroup>().interactable = false;
+			// PanelGame is looked up by name and may be absent or inactive, so it is null-checked;
+			// it is hidden only if fully visible.
+			panel2 = GameObject.Find("PanelGame");
+			if (panel2!=null)
+			{
+			if (panel2.GetComponent<CanvasGroup>().alpha == 1f)
+				{panel2.GetComponent<CanvasGroup>().alpha = 0f;
+				panel2.GetComponent<CanvasGroup>().blocksRaycasts = false;
+				panel2.GetComponent<CanvasGroup>().interactable = false;}
+			}
+		}
+		else if (switch1==true)
+		{
+			// Closing only hides PanelMenu; PanelButtons stays hidden until OnClickMenu restores
+			// it.
+			panel=GameObject.Find("PanelMenu");
+			panel.GetComponent<CanvasGroup>().alpha = 0f;
+			panel.GetComponent<CanvasGroup>().blocksRaycasts = false;
+			panel.GetComponent<CanvasGroup>().interactable = false;
+			switch1=false;
+		}
+	}
+	
+	/// <summary>
+	/// Leaves switch1 unchanged, so if the menu was open the next settings click takes the closing
+	/// branch.
+	/// </summary>
+	public void OnClickMenu()
+	{
+		panel=GameObject.Find("PanelMenu");
+		panel.GetComponent<CanvasGroup>().alpha = 0f;
+		panel.GetComponent<CanvasGroup>().blocksRaycasts = false;
+		panel.GetComponent<CanvasGroup>().interactable = false;
+		
+			panel2=GameObject.Find("PanelButtons");
+			panel2.GetComponent<CanvasGroup>().alpha = 1f;
+			panel2.GetComponent<CanvasGroup>().blocksRaycasts = true;
+			panel2.GetComponent<CanvasGroup>().interactable = true;
+	}
+}

@@ -1,0 +1,123 @@
+using UnityEngine;
+using UnityEngine.UI;
+using AssemblyCSharp;
+
+/// <summary>
+/// Same flow as the first two missions, plus an extra ad shown once when this mission is completed.
+/// </summary>
+public class MissionScript_3 : MonoBehaviour
+{
+	private float time = 15f;
+	public Text text;
+	public Text licznik;
+	GameObject character;
+	int DisplayAtCounter = 3;
+	int TutorialAdCounter;
+	/// <summary>
+	/// szlaban counts the death once, szlaban2 limits the death ad, and szlaban3 limits the
+	/// completion ad.
+	/// </summary>
+	bool szlaban;
+	bool szlaban2;
+	bool szlaban3;
+	bool savedAchievement;
+
+	void Start()
+	{
+		character = GameObject.Find ("Player");
+		
+		Time.timeScale = 0;
+		Tools.showPanel ("Training");
+		TutorialAdCounter = PlayerPrefs.GetInt ("TutorialAdCounter");
+		szlaban = true;
+		szlaban2 = true;
+		szlaban3 = true;
+	}
+
+	void Update() 
+	{
+		if (character == null) {
+			licznik.enabled = false;
+			if (szlaban) {
+				TutorialAdCounter = TutorialAdCounter + 1;
+				szlaban = false;
+			}
+			// Writing every frame after death also stores the zero set when the ad fires.
+			PlayerPrefs.SetInt ("TutorialAdCounter", TutorialAdCounter);
+			if (PlayerPrefs.GetInt ("TutorialAdCounter") >= DisplayAtCounter && szlaban2) {
+				szlaban2 = false;
+				TutorialAdCounter = 0;
+				GameObject.Find ("Reklama").GetComponent<ReklamaCombo> ().showAdmob ();
+				PlayerPrefs.Save ();
+			}
+		} else {
+			if(!(character.GetComponent<PlayerCollision>().live)) {
+				licznik.enabled = false;
+			} else {
+				time -= Time.deltaTime;
+				text.text = "" + (int)time;
+			}
+		}
+		// licznik is not disabled on success, so this block repeats every frame; the nested flags
+		// stop repeated reports and ads.
+		if (time <  1f && licznik.enabled) {
+			Time.timeScale = 0;
+			Tools.showPanel ("Panel");
+			PlayerPrefs.SetInt ("Mission", 3);
+			GameObject gx = GameObject.Find ("Grey");
+			if (gx != null) {
+				gx.GetComponent<Image>().color = new Color(1f,1f ,1f,1f);
+			}
+			if (!savedAchievement){
+				saveAchievements("ACHIEVEMENT_ID_MISSION_3");
+				savedAchievement = true;
+				if(szlaban3) {
+				// Shown after the achievement report is sent; it does not wait for the report's
+				// result.
+				GameObject.Find ("Reklama").GetComponent<ReklamaCombo> ().showAdmob ();
+				szlaban3 = false;
+			}
+			}
+		}
+
+	}
+
+	public void Roger() {
+		Tools.hidePanel ("Training");
+		Time.timeScale = 1;
+	}
+
+	/// <summary>
+	/// Reports 100 percent progress, signing in first when needed; a failed sign-in reports
+	/// nothing.
+	/// </summary>
+	public void saveAchievements(string achieId) {
+		if(Social.localUser.authenticated) {
+			Social.ReportProgress(achieId,100,(bool success)=> 
+			                      {
+				if(success)
+				{
+				}
+				else
+				{
+					Debug.Log("cant set achievement");
+				}
+			});
+		} else {
+			Social.localUser.Authenticate((bool success) =>{
+				if(success) {
+					Social.ReportProgress(achieId,100,(bool success2)=> 
+					                      {
+						if(success2)
+						{
+						}
+						else
+						{
+							Debug.Log("cant set achievement");
+						}
+					});
+				}
+			});
+		}
+	}
+}
