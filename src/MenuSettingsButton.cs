@@ -36,13 +36,13 @@ public class MenuSettingsButton : MonoBehaviour
 		}
 		else if (switch1==true)
 		{
-			// Closing only hides PanelMenu; PanelButtons stays hidden until OnClickMenu restores
-			// it.
+			// Closing hides PanelMenu and shows PanelButtons again, as OnClickMenu does.
 			panel=GameObject.Find("PanelMenu");
 			panel.GetComponent<CanvasGroup>().alpha = 0f;
 			panel.GetComponent<CanvasGroup>().blocksRaycasts = false;
 			panel.GetComponent<CanvasGroup>().interactable = false;
 			switch1=false;
+			OnClickMenu();
 		}
 	}
 	

@@ -4,8 +4,8 @@ public class MusicHandlerMenu : MonoBehaviour {
 
 	public AudioClip muzyczka;
 
-	void Update () {
-		// Called every frame, so a new one-shot of the clip starts each frame.
+	void Start () {
+		// Played once when the menu starts.
 		audio.PlayOneShot (muzyczka);
 
 	}

@@ -35,7 +35,7 @@ public class TutorialRanked : MonoBehaviour {
 	{
 	
 		PlayerPrefs.SetInt ("NoShowRanked", 1);
-		Tools.hidePanel ("Tutorial");
+		Tools.hidePanel ("TutorialRanked");
 		
 	}
 }
