@@ -1,6 +1,7 @@
 // The start: does what the Unity player does for the game's scripts. It starts the web server stand-in,
 // loads a level (default intro) and plays the player's input from standard input, one command a line:
-// tap, click SCRIPT.METHOD, gui LABEL, wait SECONDS, show.
+// tap, click SCRIPT.METHOD (or a button's name), gui LABEL, wait SECONDS, show, and load LEVEL for the
+// menu's game-mode buttons, whose script is not among the game's files.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -21,6 +22,7 @@ for (string line; (line = Console.ReadLine()) != null;)
 		case "tap": PlayerLoop.Tap(); PlayerLoop.Frame(); break;
 		case "click": Levels.Click(word[1]); PlayerLoop.Frame(); break;
 		case "gui": PlayerLoop.ClickGUI(word[1]); PlayerLoop.Frame(); break;
+		case "load": Application.LoadLevel(word[1]); PlayerLoop.Frame(); break;
 		case "wait": PlayerLoop.Run(float.Parse(word[1], CultureInfo.InvariantCulture)); break;
 		case "show":
 			Console.WriteLine("level " + Application.loadedLevelName + ", timeScale " + Time.timeScale);

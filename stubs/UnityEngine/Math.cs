@@ -46,7 +46,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random rng = new System.Random();
+		static readonly System.Random rng = new System.Random(1);
 		public static int Range(int min, int max) => min < max ? rng.Next(min, max) : min;
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 	}
