@@ -27,11 +27,15 @@ public static class Levels
 	public static void Click(string button)
 	{
 		Button named = GameObject.Find(button)?.GetComponent<Button>();
+		if (named != null)
+		{
+			named.onClick.Invoke();
+			return;
+		}
 		string[] part = button.Split('.');
 		Component script = PlayerLoop.Objects.Where(g => g.activeInHierarchy)
 			.Select(g => g.GetComponent(part[0])).FirstOrDefault(c => c != null);
-		if (named != null) named.onClick.Invoke();
-		else if (script != null && part.Length == 2) script.GetType().GetMethod(part[1]).Invoke(script, null);
+		if (script != null && part.Length == 2) script.GetType().GetMethod(part[1]).Invoke(script, null);
 		else Console.WriteLine("no button " + button + " in the level");
 	}
 

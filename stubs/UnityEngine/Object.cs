@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => !IsNull(o);
 		public override bool Equals(object o) => o is Object u ? this == u : o == null && IsNull(this);
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => name;
 
 		public static void Destroy(Object obj) => Destroy(obj, 0f);
 		public static void Destroy(Object obj, float t)

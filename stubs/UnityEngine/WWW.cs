@@ -18,7 +18,7 @@ namespace UnityEngine
 		static HttpClient client;
 		readonly Task request;
 		byte[] bytes;
-		public string url { get; }
+		readonly string url;
 		public string error { get; private set; }
 		public bool isDone => request.IsCompleted;
 		public string text => bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes);
