@@ -20,7 +20,6 @@ namespace UnityEngine
 		byte[] bytes;
 		readonly string url;
 		public string error { get; private set; }
-		public bool isDone => request.IsCompleted;
 		public string text => bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes);
 		public string data => text;
 
