@@ -55,10 +55,11 @@ public class ObstacleSpawner : MonoBehaviour
 				if(Time.time > ObjectsToSpawn[i].getTimeToSpawn()) {
 					Vector3 rndPosWithin;
 					bool testow = false;
-					// The distance rule is enforced only when the box diagonal exceeds it;
-					// otherwise the retry loop could never end. Example: a box from (0,0,0) to
-					// (3,4,0) has diagonal 5, so minDistanceToLast 6 disables the check.
-					if(Vector3.Distance(ObjectsToSpawn[i].spawnPositionMax,ObjectsToSpawn[i].spawnPositionMin) > ObjectsToSpawn[i].minDistanceToLast) 
+					// The distance rule is enforced only when the box corner farthest from the last
+					// spawn lies beyond it; otherwise the retry loop could never end. Example: in a box
+					// from (0,0,0) to (6,8,0) that corner is 5 from the centre, so after a spawn at
+					// (3,4,0) minDistanceToLast 6 disables the check.
+					if(Vector3.Max(ObjectsToSpawn[i].spawnPositionMax - ObjectsToSpawn[i].LastPosition, ObjectsToSpawn[i].LastPosition - ObjectsToSpawn[i].spawnPositionMin).magnitude > ObjectsToSpawn[i].minDistanceToLast) 
 						testow =  true;										
 					do {
 						float randomX = Random.Range(ObjectsToSpawn[i].spawnPositionMin.x,ObjectsToSpawn[i].spawnPositionMax.x);

@@ -99,6 +99,12 @@ public class PlayTests : GameTest
 		field.go.transform.position = new Vector3(-16.99f, 0, 0);
 		PlayerLoop.Frame();
 		Assert.False(field.go);
+		// After a spawn at the box centre no point lies 8 away, so the rule is dropped, not retried forever.
+		ObstacleSpawner.SpawnedObject entry = GameObject.FindGameObjectWithTag("ObsSpawner").GetComponent<ObstacleSpawner>().ObjectsToSpawn[0];
+		(entry.minDistanceToLast, entry.LastPosition) = (8, new Vector3(13, 1, 0));
+		entry.setTimeToSpawn(0);
+		Assert.True(System.Threading.Tasks.Task.Run(() => PlayerLoop.Frame()).Wait(5000));
+		Assert.NotEqual(new Vector3(13, 1, 0), entry.LastPosition);
 	}
 
 	[Fact]
