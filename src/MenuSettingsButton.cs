@@ -47,11 +47,11 @@ public class MenuSettingsButton : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Leaves switch1 unchanged, so if the menu was open the next settings click takes the closing
-	/// branch.
+	/// Clears switch1 too, so the next settings click opens the menu again.
 	/// </summary>
 	public void OnClickMenu()
 	{
+		switch1=false;
 		panel=GameObject.Find("PanelMenu");
 		panel.GetComponent<CanvasGroup>().alpha = 0f;
 		panel.GetComponent<CanvasGroup>().blocksRaycasts = false;
