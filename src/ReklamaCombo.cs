@@ -287,9 +287,10 @@ public class ReklamaCombo : MonoBehaviour {
 		AdCloseButton.GetComponent<Button>().onClick.RemoveAllListeners();
 		GameObject cpy = AdContainer;
 		// The container is captured so this handler destroys this overlay even if AdContainer is
-		// reassigned. It does not clear AdVisible; closeAd is attached only after the delay.
+		// reassigned. It clears AdVisible too; closeAd is attached only after the delay.
 		AdCloseButton.GetComponent<Button>().onClick.AddListener(delegate() {
 			Destroy(cpy); 
+			AdVisible=false;
 		});
 		if(CloseTimer)
 		{
@@ -336,11 +337,15 @@ public class ReklamaCombo : MonoBehaviour {
 	
 	IEnumerator AdLinkActivate() 
 	{
+		// The shown advert's link is kept before showAd's loadAd can replace AdLink.
+		string link = AdLink;
 		// For the first second, tapping the ad image does nothing.
 		yield return new WaitForSeconds(1f);
+		// The advert may have been closed during that second.
+		if(!AdImageButton) yield break;
 		AdImageButton.GetComponent<Button>().onClick.RemoveAllListeners();
 		// AdLink is used as a store package id, not as a full URL.
-		AdImageButton.GetComponent<Button>().onClick.AddListener(delegate { Application.OpenURL("https://play.google.com/store/apps/details?id=" + AdLink);});
+		AdImageButton.GetComponent<Button>().onClick.AddListener(delegate { Application.OpenURL("https://play.google.com/store/apps/details?id=" + link);});
 	}
 	
     	void Update()
