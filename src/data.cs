@@ -12,7 +12,7 @@ public class data : MonoBehaviour
 		string country = Application.systemLanguage.ToString();
 
 
-		string url = "http://stats.example/inzynierka/insert.php";
+		string url = "https://stats.example/inzynierka/insert.php";
 		WWWForm form = new WWWForm();
 		form.AddField("imei", imei);
 		form.AddField("phoneModel", phoneModel);

@@ -113,9 +113,9 @@ public class ServicesTests : GameTest
 		Load("menu");
 		for (int frame = 0; frame < 60 && !Printed.Contains("WWW Ok!"); frame++) PlayerLoop.Frame();
 		Assert.Contains("WWW Ok!: OK", Printed);
-		Assert.Contains("stats server: imei=" + SystemInfo.deviceUniqueIdentifier, Printed);
+		Assert.Contains("stats server over TLS: imei=" + SystemInfo.deviceUniqueIdentifier, Printed);
 		foreach (string field in new[] { "phoneModel=", "email=", "packageName=com.dravitra.game", "country=", "referal=" })
-			Assert.Contains("stats server: " + field, Printed);
+			Assert.Contains("stats server over TLS: " + field, Printed);
 	}
 
 	[Fact]

@@ -1,6 +1,8 @@
 // Part of the plain stand-in for the Unity engine: web requests with WWW and WWWForm.
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
 
@@ -12,7 +14,10 @@ namespace UnityEngine
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
 	}
 
-	/// <summary>Starts its request when made, with the default HttpClient (which honours http_proxy).</summary>
+	/// <summary>
+	/// Starts its request when made, with an HttpClient (which honours http_proxy and https_proxy)
+	/// that also trusts the certificates in WWW_EXTRA_CA_CERTS.
+	/// </summary>
 	public class WWW
 	{
 		static HttpClient client;
@@ -27,7 +32,7 @@ namespace UnityEngine
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
-			client ??= new HttpClient();
+			client ??= new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = Trusted });
 			request = Send(form);
 		}
 
@@ -45,6 +50,15 @@ namespace UnityEngine
 			{
 				error = e.Message;
 			}
+		}
+
+		static bool Trusted(HttpRequestMessage message, X509Certificate2 certificate, X509Chain chain, SslPolicyErrors errors)
+		{
+			string file = System.Environment.GetEnvironmentVariable("WWW_EXTRA_CA_CERTS");
+			if (errors != SslPolicyErrors.RemoteCertificateChainErrors || string.IsNullOrEmpty(file)) return errors == SslPolicyErrors.None;
+			chain.ChainPolicy.TrustMode = X509ChainTrustMode.CustomRootTrust;
+			chain.ChainPolicy.CustomTrustStore.ImportFromPemFile(file);
+			return chain.Build(certificate);
 		}
 
 		public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
