@@ -18,8 +18,12 @@ public static class StudioWebServer
 {
 	static string address;
 	static X509Certificate2 certificate;
+	static string certificateFile;
 
-	/// <summary>Starts the server once and returns its address, http://127.0.0.1:port.</summary>
+	/// <summary>
+	/// Starts the server once, writing its certificate to the temp folder, and returns its address,
+	/// http://127.0.0.1:port.
+	/// </summary>
 	public static string Start()
 	{
 		if (address != null) return address;
@@ -33,7 +37,10 @@ public static class StudioWebServer
 			request.CertificateExtensions.Add(names.Build());
 			certificate = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(30));
 		}
-		address = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		certificateFile = Path.Combine(Path.GetTempPath(), "studio-web-server-" + port + ".pem");
+		File.WriteAllText(certificateFile, certificate.ExportCertificatePem());
+		address = "http://127.0.0.1:" + port;
 		Task.Run(async () =>
 		{
 			while (true)
@@ -52,9 +59,7 @@ public static class StudioWebServer
 	public static void UseAsProxy()
 	{
 		Start();
-		string pem = Path.Combine(Path.GetTempPath(), "studio-web-server-" + new Uri(address).Port + ".pem");
-		File.WriteAllText(pem, certificate.ExportCertificatePem());
-		foreach ((string name, string value) in new[] { ("http_proxy", address), ("https_proxy", address), ("WWW_EXTRA_CA_CERTS", pem) })
+		foreach ((string name, string value) in new[] { ("http_proxy", address), ("https_proxy", address), ("WWW_EXTRA_CA_CERTS", certificateFile) })
 			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(name)))
 				Environment.SetEnvironmentVariable(name, value);
 	}
