@@ -12,12 +12,12 @@ public class GooglePlayServices : MonoBehaviour {
 	public string[] scoreAchievements = {"ACHIEVEMENT_ID_SCORE_10", "ACHIEVEMENT_ID_SCORE_25", "ACHIEVEMENT_ID_SCORE_50", "ACHIEVEMENT_ID_SCORE_100"};
 	private bool[] reported;
 
-	static GameObject thisGameobjectObject = null;
+	static GameObject instance = null;
 
 	void Awake() {
 		// Only the first instance is kept, as in ReklamaCombo.
-		if(thisGameobjectObject == null) {
-			thisGameobjectObject = gameObject;
+		if(instance == null) {
+			instance = gameObject;
 		} else {
 			Destroy(gameObject);
 		}

@@ -8,16 +8,16 @@ public class MenuSettingsButton : MonoBehaviour
 	/// Static, so the open/closed state is shared by every instance and survives scene reloads; a
 	/// second button toggles the same flag.
 	/// </summary>
-	private static bool switch1=false;
+	private static bool settingsOpen=false;
 	public void OnClickSettings()
 	{
-		if(switch1==false)
+		if(settingsOpen==false)
 		{
 			panel=GameObject.Find("PanelMenu");
 			panel.GetComponent<CanvasGroup>().alpha = 1f;
 			panel.GetComponent<CanvasGroup>().blocksRaycasts = true;
 			panel.GetComponent<CanvasGroup>().interactable = true;
-			switch1=true;
+			settingsOpen=true;
 			
 			panel2=GameObject.Find("PanelButtons");
 			panel2.GetComponent<CanvasGroup>().alpha = 0f;
@@ -34,24 +34,24 @@ public class MenuSettingsButton : MonoBehaviour
 				panel2.GetComponent<CanvasGroup>().interactable = false;}
 			}
 		}
-		else if (switch1==true)
+		else if (settingsOpen==true)
 		{
 			// Closing hides PanelMenu and shows PanelButtons again, as OnClickMenu does.
 			panel=GameObject.Find("PanelMenu");
 			panel.GetComponent<CanvasGroup>().alpha = 0f;
 			panel.GetComponent<CanvasGroup>().blocksRaycasts = false;
 			panel.GetComponent<CanvasGroup>().interactable = false;
-			switch1=false;
+			settingsOpen=false;
 			OnClickMenu();
 		}
 	}
 	
 	/// <summary>
-	/// Clears switch1 too, so the next settings click opens the menu again.
+	/// Clears settingsOpen too, so the next settings click opens the menu again.
 	/// </summary>
 	public void OnClickMenu()
 	{
-		switch1=false;
+		settingsOpen=false;
 		panel=GameObject.Find("PanelMenu");
 		panel.GetComponent<CanvasGroup>().alpha = 0f;
 		panel.GetComponent<CanvasGroup>().blocksRaycasts = false;

@@ -3,7 +3,7 @@ using UnityEngine;
 public class MeteoriteMovement : MonoBehaviour
 {
 	private float rotationSpeed;
-	private float directionVerticall=-1.0f;
+	private float directionVertical=-1.0f;
 	private float movementSpeed=-2.0f;
 	float angle;
 	public float flySpeed;
@@ -22,7 +22,7 @@ public class MeteoriteMovement : MonoBehaviour
 		}
 		
 		if (Random.Range(0f, 1f) > 0.5f) {
-			directionVerticall=-directionVerticall;
+			directionVertical=-directionVertical;
 		}
 		
 		movementSpeed = Random.Range(2f, 4f);
@@ -37,14 +37,14 @@ public class MeteoriteMovement : MonoBehaviour
 		// Flips direction only once the meteor is outside the limits; it may overshoot by one
 		// frame's step before turning back.
 		if(transform.position.y<minY || transform.position.y>maxY)
-			directionVerticall=-directionVerticall;
+			directionVertical=-directionVertical;
 		
 		angle += Time.deltaTime * rotationSpeed;
 		
 		transform.rotation = Quaternion.Euler(0, 0, angle);
 		
 		// flySpeed is expected negative to drift left toward the -17 despawn point.
-		transform.position = new Vector3(transform.position.x+flySpeed*Time.deltaTime,transform.position.y+directionVerticall*movementSpeed*Time.deltaTime, transform.position.z);
+		transform.position = new Vector3(transform.position.x+flySpeed*Time.deltaTime,transform.position.y+directionVertical*movementSpeed*Time.deltaTime, transform.position.z);
 		
 		if (transform.position.x < -17f)
 		{

@@ -14,8 +14,8 @@ public class MissionScript_1 : MonoBehaviour
 	GameObject character;
 	int DisplayAtCounter = 3;
 	int TutorialAdCounter;
-	bool szlaban;
-	bool szlaban2;
+	bool countDeath;
+	bool showDeathAd;
 	bool savedAchievement;
 
 	void Start()
@@ -28,8 +28,8 @@ public class MissionScript_1 : MonoBehaviour
 		Tools.showPanel ("Training");
 
 		TutorialAdCounter = PlayerPrefs.GetInt ("TutorialAdCounter");
-		szlaban = true;
-		szlaban2 = true;
+		countDeath = true;
+		showDeathAd = true;
 	}
 
 	void Update() 
@@ -38,15 +38,15 @@ public class MissionScript_1 : MonoBehaviour
 			licznik.enabled = false;
 			// Player is destroyed once, but this branch runs every frame afterwards; the flag
 			// keeps the counter from rising more than once per death.
-			if (szlaban) {
+			if (countDeath) {
 				TutorialAdCounter = TutorialAdCounter + 1;
-				szlaban = false;
+				countDeath = false;
 			}
 			PlayerPrefs.SetInt ("TutorialAdCounter", TutorialAdCounter);
 			// Reads back the stored value; once it reaches 3 the ad is shown a single time,
-			// guarded by szlaban2.
-			if (PlayerPrefs.GetInt ("TutorialAdCounter") >= DisplayAtCounter && szlaban2) {
-				szlaban2 = false;
+			// guarded by showDeathAd.
+			if (PlayerPrefs.GetInt ("TutorialAdCounter") >= DisplayAtCounter && showDeathAd) {
+				showDeathAd = false;
 				// Only the field is reset here; the zero reaches PlayerPrefs on the next frame's
 				// SetInt, which runs while the player stays null.
 				TutorialAdCounter = 0;

@@ -13,8 +13,8 @@ public class MissionScript_2 : MonoBehaviour
 	GameObject character;
 	int DisplayAtCounter = 3;
 	int TutorialAdCounter;
-	bool szlaban;
-	bool szlaban2;
+	bool countDeath;
+	bool showDeathAd;
 	bool savedAchievement;
 
 	void Start()
@@ -25,8 +25,8 @@ public class MissionScript_2 : MonoBehaviour
 		Tools.showPanel ("Training");
 
 		TutorialAdCounter = PlayerPrefs.GetInt ("TutorialAdCounter");
-		szlaban = true;
-		szlaban2 = true;
+		countDeath = true;
+		showDeathAd = true;
 	}
 
 	void Update() 
@@ -34,15 +34,15 @@ public class MissionScript_2 : MonoBehaviour
 		if (character == null) {
 			licznik.enabled = false;
 			// Counts one death per scene load even though this branch repeats every frame.
-			if (szlaban) {
+			if (countDeath) {
 				TutorialAdCounter = TutorialAdCounter + 1;
-				szlaban = false;
+				countDeath = false;
 			}
 			PlayerPrefs.SetInt ("TutorialAdCounter", TutorialAdCounter);
-			// Every third death shows an ad; szlaban2 keeps it to one call while the player stays
-			// null.
-			if (PlayerPrefs.GetInt ("TutorialAdCounter") >= DisplayAtCounter && szlaban2) {
-				szlaban2 = false;
+			// Every third death shows an ad; showDeathAd keeps it to one call while the player
+			// stays null.
+			if (PlayerPrefs.GetInt ("TutorialAdCounter") >= DisplayAtCounter && showDeathAd) {
+				showDeathAd = false;
 				TutorialAdCounter = 0;
 				GameObject.Find ("Reklama").GetComponent<ReklamaCombo> ().showAdmob ();
 				PlayerPrefs.Save ();

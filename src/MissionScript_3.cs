@@ -14,12 +14,12 @@ public class MissionScript_3 : MonoBehaviour
 	int DisplayAtCounter = 3;
 	int TutorialAdCounter;
 	/// <summary>
-	/// szlaban counts the death once, szlaban2 limits the death ad, and szlaban3 limits the
-	/// completion ad.
+	/// countDeath counts the death once, showDeathAd limits the death ad, and showCompletionAd
+	/// limits the completion ad.
 	/// </summary>
-	bool szlaban;
-	bool szlaban2;
-	bool szlaban3;
+	bool countDeath;
+	bool showDeathAd;
+	bool showCompletionAd;
 	bool savedAchievement;
 
 	void Start()
@@ -29,23 +29,23 @@ public class MissionScript_3 : MonoBehaviour
 		Time.timeScale = 0;
 		Tools.showPanel ("Training");
 		TutorialAdCounter = PlayerPrefs.GetInt ("TutorialAdCounter");
-		szlaban = true;
-		szlaban2 = true;
-		szlaban3 = true;
+		countDeath = true;
+		showDeathAd = true;
+		showCompletionAd = true;
 	}
 
 	void Update() 
 	{
 		if (character == null) {
 			licznik.enabled = false;
-			if (szlaban) {
+			if (countDeath) {
 				TutorialAdCounter = TutorialAdCounter + 1;
-				szlaban = false;
+				countDeath = false;
 			}
 			// Writing every frame after death also stores the zero set when the ad fires.
 			PlayerPrefs.SetInt ("TutorialAdCounter", TutorialAdCounter);
-			if (PlayerPrefs.GetInt ("TutorialAdCounter") >= DisplayAtCounter && szlaban2) {
-				szlaban2 = false;
+			if (PlayerPrefs.GetInt ("TutorialAdCounter") >= DisplayAtCounter && showDeathAd) {
+				showDeathAd = false;
 				TutorialAdCounter = 0;
 				GameObject.Find ("Reklama").GetComponent<ReklamaCombo> ().showAdmob ();
 				PlayerPrefs.Save ();
@@ -71,11 +71,11 @@ public class MissionScript_3 : MonoBehaviour
 			if (!savedAchievement){
 				saveAchievements("ACHIEVEMENT_ID_MISSION_3");
 				savedAchievement = true;
-				if(szlaban3) {
+				if(showCompletionAd) {
 				// Shown after the achievement report is sent; it does not wait for the report's
 				// result.
 				GameObject.Find ("Reklama").GetComponent<ReklamaCombo> ().showAdmob ();
-				szlaban3 = false;
+				showCompletionAd = false;
 			}
 			}
 		}

@@ -12,20 +12,20 @@ public class MuteSoundsHandler : MonoBehaviour {
 		state.disabledSprite = b.spriteState.disabledSprite; // global disabled sprite
 		state.pressedSprite = b.spriteState.pressedSprite; // global pressed sprite
 		
-		Sprite newS;
+		Sprite icon;
 		
 		if(soundOn) {
-			newS = Resources.Load<Sprite>("menu-sound-1");
+			icon = Resources.Load<Sprite>("menu-sound-1");
 		} else {
-			newS = Resources.Load<Sprite>("menu-sound-3");
+			icon = Resources.Load<Sprite>("menu-sound-3");
 		}
 		
 		Image image = GameObject.Find ("Button-sounds").GetComponent<Image>();
-		image.sprite = newS;
+		image.sprite = icon;
 		
-		state.highlightedSprite = newS;
-		state.pressedSprite = newS;
-		state.disabledSprite = newS;
+		state.highlightedSprite = icon;
+		state.pressedSprite = icon;
+		state.disabledSprite = icon;
 		
 		
 		b.spriteState = state;

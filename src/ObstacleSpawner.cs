@@ -54,19 +54,19 @@ public class ObstacleSpawner : MonoBehaviour
 				
 				if(Time.time > ObjectsToSpawn[i].getTimeToSpawn()) {
 					Vector3 rndPosWithin;
-					bool testow = false;
+					bool checkDistance = false;
 					// The distance rule is enforced only when the box corner farthest from the last
 					// spawn lies beyond it; otherwise the retry loop could never end. Example: in a box
 					// from (0,0,0) to (6,8,0) that corner is 5 from the centre, so after a spawn at
 					// (3,4,0) minDistanceToLast 6 disables the check.
 					if(Vector3.Max(ObjectsToSpawn[i].spawnPositionMax - ObjectsToSpawn[i].LastPosition, ObjectsToSpawn[i].LastPosition - ObjectsToSpawn[i].spawnPositionMin).magnitude > ObjectsToSpawn[i].minDistanceToLast) 
-						testow =  true;										
+						checkDistance =  true;										
 					do {
 						float randomX = Random.Range(ObjectsToSpawn[i].spawnPositionMin.x,ObjectsToSpawn[i].spawnPositionMax.x);
 						float randomY = Random.Range(ObjectsToSpawn[i].spawnPositionMin.y,ObjectsToSpawn[i].spawnPositionMax.y);
 						float randomZ = Random.Range(ObjectsToSpawn[i].spawnPositionMin.z,ObjectsToSpawn[i].spawnPositionMax.z);
 						rndPosWithin = new Vector3(randomX,randomY,randomZ);														
-					} while (testow && Vector3.Distance(rndPosWithin,ObjectsToSpawn[i].LastPosition) < ObjectsToSpawn[i].minDistanceToLast); // do czasu az nie bedzie to bedzie powtrarzac					
+					} while (checkDistance && Vector3.Distance(rndPosWithin,ObjectsToSpawn[i].LastPosition) < ObjectsToSpawn[i].minDistanceToLast); // do czasu az nie bedzie to bedzie powtrarzac					
 					// LastPosition starts at the origin, so the first spawn is also kept away from
 					// (0,0,0).
 					ObjectsToSpawn[i].LastPosition = rndPosWithin;

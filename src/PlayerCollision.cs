@@ -11,7 +11,7 @@ public class PlayerCollision : MonoBehaviour
 	const int state_death = 1; // animation state fo dying
 	const int state_idle = 0; // default animation state
 	const int state_field = 2; // another variation of dying
-	private PlayerMovement speed;
+	private PlayerMovement movement;
 	private Animator animator;
 	private Object Spawner;
 	private GameObject[] ObsObjects;
@@ -23,7 +23,7 @@ public class PlayerCollision : MonoBehaviour
 	public AudioClip hit;
 	public AudioClip zap;
 	private bool wait;
-	private bool wait2;
+	private bool offScreen;
 	private bool pokaz;
 	private float licznik;
 
@@ -33,7 +33,7 @@ public class PlayerCollision : MonoBehaviour
 	{
 		animator = GetComponent<Animator>();
 		animator.SetInteger ("state", state_idle);
-		speed = GetComponent<PlayerMovement> ();
+		movement = GetComponent<PlayerMovement> ();
 		// The rate-us panel exists only in the ranked and endless scenes; elsewhere panelRate
 		// stays null.
 		if (Application.loadedLevelName == "ranked" || Application.loadedLevelName == "endless") {
@@ -55,7 +55,7 @@ public class PlayerCollision : MonoBehaviour
 
         // Leaving the vertical band from -5.5 to 8 counts as death without a collision.
         if (transform.position.y < -5.5 || transform.position.y > 8) {
-            gameOver2(); //statek poleciał za daleko
+            gameOverOffScreen(); //statek poleciał za daleko
         }
 
         if (wait) {
@@ -94,7 +94,7 @@ public class PlayerCollision : MonoBehaviour
 
         // After an off-screen death the player is destroyed at once, so in practice this block
         // only runs in the frame of that death.
-        if (wait2) {
+        if (offScreen) {
             if (pokaz) {
                 return;
             }
@@ -168,7 +168,7 @@ public class PlayerCollision : MonoBehaviour
 			Destroy (Spawner);
 			// Removing the body stops further physics and collisions during the death animation.
 			Destroy (GetComponent<Rigidbody2D> ());
-			speed.speed = 0;
+			movement.speed = 0;
 
 			Destroy (gameObject,2.3f);
 			// Training scenes show their own panel at once instead of waiting for the delayed
@@ -186,7 +186,7 @@ public class PlayerCollision : MonoBehaviour
 
 		}
 	}
-	void gameOver2()  
+	void gameOverOffScreen()  
 	{
 		
 		if (live) {
@@ -201,10 +201,10 @@ public class PlayerCollision : MonoBehaviour
 				go.GetComponent<EnergyFieldMovement> ().enabled = false;
 			}
 			
-			wait2 = true;
+			offScreen = true;
 			Destroy (Spawner);
 			Destroy (GetComponent<Rigidbody2D> ());
-			speed.speed = 0;
+			movement.speed = 0;
             // Destroyed at once, with no death animation, since the ship is already off screen.
             Destroy(gameObject);
             if (pokaz) {

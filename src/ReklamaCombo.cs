@@ -34,14 +34,14 @@ public class ReklamaCombo : MonoBehaviour {
 	private bool CloseButtonHidden = true;
 	private float closeButtonTime; 
 	
-	static GameObject thisGameobjectObject = null;
+	static GameObject instance = null;
 	
 	void Awake()
 	{
 		// The first instance is kept in the static field, and later copies destroy themselves.
-		if(thisGameobjectObject == null)
+		if(instance == null)
 		{
-			thisGameobjectObject = gameObject;
+			instance = gameObject;
 		}
 		else
 		{
@@ -275,14 +275,14 @@ public class ReklamaCombo : MonoBehaviour {
 		AdCloseButton.GetComponent<Image>().sprite = Resources.Load<Sprite>("button-cancel-advert-empty");
 		AdCloseButton.SetActive(true);
 		{
-			Button _b = AdCloseButton.GetComponent<Button>();
-			_b.targetGraphic = AdCloseButton.GetComponent<Image>();
-			_b.transition = Selectable.Transition.SpriteSwap;
-			SpriteState _ss = new SpriteState();
-			_ss.disabledSprite = Resources.Load<Sprite>("button-cancel-advert-1");
-			_ss.highlightedSprite = null;
-			_ss.pressedSprite = Resources.Load<Sprite>("button-cancel-advert-3");
-			_b.spriteState = _ss;
+			Button closeButton = AdCloseButton.GetComponent<Button>();
+			closeButton.targetGraphic = AdCloseButton.GetComponent<Image>();
+			closeButton.transition = Selectable.Transition.SpriteSwap;
+			SpriteState spriteState = new SpriteState();
+			spriteState.disabledSprite = Resources.Load<Sprite>("button-cancel-advert-1");
+			spriteState.highlightedSprite = null;
+			spriteState.pressedSprite = Resources.Load<Sprite>("button-cancel-advert-3");
+			closeButton.spriteState = spriteState;
 		}
 		AdCloseButton.GetComponent<Button>().onClick.RemoveAllListeners();
 		GameObject cpy = AdContainer;

@@ -92,9 +92,9 @@ public class Score : MonoBehaviour
 								// the score reaches 20.
 								if (this.AdCounter >= this.AdDisplayAtCounter || (int)(this.score) >= AdAfterScore) {
 										adShowed = true;
-										GameObject ReklamaCombo = GameObject.Find ("Reklama");
-										if (ReklamaCombo != null) {
-												bool didShowAd = ReklamaCombo.GetComponent<ReklamaCombo> ().showAdmob ();
+										GameObject reklama = GameObject.Find ("Reklama");
+										if (reklama != null) {
+												bool didShowAd = reklama.GetComponent<ReklamaCombo> ().showAdmob ();
 						if(didShowAd)
 						{
 							// The counter resets only when an ad really appeared, so a failed

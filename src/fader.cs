@@ -16,7 +16,7 @@ public class fader : MonoBehaviour
     static Image img_fade = null;
 
     float time = 0f;
-    bool fadeStared = false;
+    bool fadeStarted = false;
     // Use this for initialization
     void Start ()
     {
@@ -46,13 +46,13 @@ public class fader : MonoBehaviour
         time += Time.deltaTime;
 
         // normalizedTime above 1 means layer 0 has played its state through once.
-        if (GameObject.Find("Animacja").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime > 1.0f && !fadeStared)
+        if (GameObject.Find("Animacja").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime > 1.0f && !fadeStarted)
         {
             img_fade.color = new Color(0, 0, 0, 0);
-            fadeStared = true;
+            fadeStarted = true;
         }
 
-        if (img_fade == null || !fadeStared)
+        if (img_fade == null || !fadeStarted)
             return;
         // Each frame closes a share of the remaining gap, about 3.3% at 60 fps. Alpha never
         // reaches 1 this way, so the 0.97 cutoff ends the fade.
