@@ -33,7 +33,7 @@ public class MuteSoundsHandler : MonoBehaviour {
 	
 	void Start () {
 		// A missing key reads as 0, so sound starts as off until the player toggles it.
-		soundOn = (PlayerPrefs.GetInt ("music_on_off_state") == 1) ? true : false;
+		soundOn = PlayerPrefs.GetInt ("music_on_off_state") == 1;
 		setSprite ();
 	}
 	

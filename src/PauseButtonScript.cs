@@ -19,10 +19,9 @@ public class PauseButtonScript : MonoBehaviour {
 	public void Awake() 
 	{
 		ButtonPause = GameObject.Find ("Button-Pause");	
-		GameObject go = GameObject.Find ("Player");
 		// Awake runs before the player may be destroyed, so the reference is taken while it
 		// exists.
-		IsAlive = go.GetComponent("PlayerCollision") as PlayerCollision; 
+		IsAlive = GameObject.Find ("Player").GetComponent<PlayerCollision>(); 
 	}
 
 	public void Update() {

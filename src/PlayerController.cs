@@ -14,8 +14,7 @@ public class PlayerController : MonoBehaviour {
 	// methods
 
 	void Start() {
-		GameObject go = GameObject.Find("Player");
-		IsAlive = go.GetComponent<PlayerCollision> ();
+		IsAlive = GameObject.Find("Player").GetComponent<PlayerCollision> ();
 
 	}
 

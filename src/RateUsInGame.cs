@@ -33,8 +33,7 @@ public class RateUsInGame : MonoBehaviour {
 		RateCounter = PlayerPrefs.GetInt("RateCounter");
 		RateCounter++;
 		PlayerPrefs.SetInt("RateCounter", RateCounter);
-		GameObject b = GameObject.Find("Player");
-		IsAlive = (PlayerCollision)b.GetComponent("PlayerCollision");
+		IsAlive = GameObject.Find("Player").GetComponent<PlayerCollision>();
 		panelGameOver = GameObject.Find("Panel").GetComponent<CanvasGroup>();
 		panelRateUS = GameObject.Find("Panel-RateUs").GetComponent<CanvasGroup>();
 	}

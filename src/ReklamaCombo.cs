@@ -222,7 +222,7 @@ public class ReklamaCombo : MonoBehaviour {
 			int hMax = Screen.width - 4 * border - closeButtonWidth/2 - x;
 			int vMax = Screen.height - 4 * border - closeButtonWidth/2 - y;
 			resizedAdHeight = vMax;
-			resizedAdWidth = (int)(((float)vMax) / ((float)adHeight) * adWidth);
+			resizedAdWidth = (int)(((float)vMax) / adHeight * adWidth);
 			if (resizedAdWidth > hMax)
 			{
 				resizedAdHeight = (int)(((float)hMax) / adWidth * adHeight);
@@ -256,12 +256,9 @@ public class ReklamaCombo : MonoBehaviour {
 		AdImageButton.GetComponent<RectTransform>().anchoredPosition =  new Vector2(0,0);
 		TextureScale.Bilinear(adTexture,resizedAdWidth,resizedAdHeight);
 		adTexture.wrapMode = TextureWrapMode.Clamp;
-		Sprite sprite = new Sprite();
 		// The sprite rect uses the resized size, so adTexture must be at least that large after
 		// the Bilinear call.
-		sprite = Sprite.Create(adTexture,new Rect(0,0,resizedAdWidth,resizedAdHeight), new Vector2(0,0),100);
-		Image im = AdImageButton.GetComponent<Image>();
-		im.sprite = sprite;
+		AdImageButton.GetComponent<Image>().sprite = Sprite.Create(adTexture,new Rect(0,0,resizedAdWidth,resizedAdHeight), new Vector2(0,0),100);
 		
 		AdCloseButton = new GameObject("Close Ad Button", typeof(RectTransform));
 		AdCloseButton.AddComponent<Button>();
@@ -302,7 +299,7 @@ public class ReklamaCombo : MonoBehaviour {
 			AdCloseTimer.GetComponent<RectTransform>().anchoredPosition =  new Vector2(resizedAdWidth/2 + closeButtonOffset.x, resizedAdHeight/2 + closeButtonOffset.y);
 			Text txt = AdCloseTimer.AddComponent<Text>();
 			txt.text = string.Empty;
-			txt.font = Resources.Load<Font>("zorque");;
+			txt.font = Resources.Load<Font>("zorque");
 			txt.fontSize = (int)(closeButtonWidth * 0.75f);
 			txt.color = Color.white;
 			txt.alignment = TextAnchor.MiddleCenter;
@@ -323,7 +320,7 @@ public class ReklamaCombo : MonoBehaviour {
 		{
 			// The countdown label exists only for a positive delay. With 0, the button becomes
 			// closable on the next Update.
-			createAdContainer(adTexture.width, adTexture.height, true, (timeToShowCloseButton>0)?true:false);
+			createAdContainer(adTexture.width, adTexture.height, true, timeToShowCloseButton>0);
 			StartCoroutine(AdLinkActivate());
 			AdVisible = true;
 			CloseButtonHidden = true;
@@ -359,8 +356,7 @@ public class ReklamaCombo : MonoBehaviour {
 				CloseButtonHidden = false;
 				if(AdCloseButton)
 				{
-					Button _b = AdCloseButton.GetComponent<Button>();
-					_b.GetComponent<Button>().onClick.AddListener(delegate { closeAd(); });
+					AdCloseButton.GetComponent<Button>().onClick.AddListener(delegate { closeAd(); });
 					AdCloseButton.GetComponent<Image>().sprite = Resources.Load<Sprite>("button-cancel-advert-3");
 					AdCloseButton.SetActive(true);
 				}

@@ -37,8 +37,7 @@ public class Score : MonoBehaviour
 		PlayerPrefs.Save();
 
 		score = 0;
-		GameObject AliveObject = GameObject.Find("Player");
-		IsAlive = AliveObject.GetComponent("PlayerCollision") as PlayerCollision;
+		IsAlive = GameObject.Find("Player").GetComponent<PlayerCollision>();
 
 		highscore = PlayerPrefs.GetInt("score");
 
@@ -155,7 +154,6 @@ public class Score : MonoBehaviour
 	
 	public void postScoreOnFacebook(){
 		if(FB.IsLoggedIn){
-			FacebookDelegate gameShared = LogCallback;
 			FB.Feed( 
 				string.Empty, 
 				"https://social.example/gravitygame", 
@@ -167,7 +165,7 @@ public class Score : MonoBehaviour
 				"Download Laika - gravity dog for Android phone", 
 				"http://store.example/apps/details?id=com.studio.game", 
 				string.Empty, null, 
-				gameShared);
+				LogCallback);
 		}else{
 			// Without a login, ask for publish permission; the post then happens in
 			// ScoreAuthCallback.
@@ -178,7 +176,6 @@ public class Score : MonoBehaviour
 	void ScoreAuthCallback(FBResult results)
 	{
 		if (FB.IsLoggedIn) {
-			FacebookDelegate gameShared = LogCallback;
 			FB.Feed( 
 				string.Empty, 
 				"https://social.example/gravitygame", 
@@ -190,7 +187,7 @@ public class Score : MonoBehaviour
 				"Download Laika - gravity dog for Android phone", 
 				"http://store.example/apps/details?id=com.studio.game", 
 				string.Empty, null, 
-				gameShared);
+				LogCallback);
 		}else{
 			Debug.Log("Score - FB not Authorized");
 		}

@@ -38,10 +38,9 @@ namespace AssemblyCSharp
 		
 		public static bool hidePanel (string panelName)
 		{
-			GameObject panelGo = null;
 			// Find returns only active objects and takes the first match by name, so panel names
 			// must be unique.
-			panelGo = GameObject.Find(panelName); // getting game object (panel)
+			GameObject panelGo = GameObject.Find(panelName); // getting game object (panel)
 			
 			if (panelGo != null) 
 			{ // checking if object found
@@ -57,8 +56,7 @@ namespace AssemblyCSharp
 		public static bool showPanel (string panelName)
 		{
 			
-			GameObject panelGo = null;
-			panelGo = GameObject.Find(panelName);
+			GameObject panelGo = GameObject.Find(panelName);
 
 			if (panelGo != null) 
 			{
