@@ -16,16 +16,16 @@ public class ScrollingScript : MonoBehaviour
 	public bool isLooping = false;
  
 
-	// 3 - List of children with Renderer components
+	// List of children with Renderer components
 	private List<Transform> backgroundPart;
  
-	// 4 - Start is called before the first frame update.
+	// Start is called before the first frame update.
 	void Start() {
  
 		// For infinite background only
 		if(isLooping)
 		{        
-			// 5 - Get all the children
+			// Get all the children
 			backgroundPart = new List<Transform>();
  
 			// Only children that have a Renderer are used, since recycling needs their bounds and
@@ -41,7 +41,7 @@ public class ScrollingScript : MonoBehaviour
 				}
 			}
  
-			// 6 - Sort by position.
+			// Sort by position.
 			// Note: Get the children from left to right.
 			// We would need to add a few conditions to handle
 			// all the possible scrolling directions.
@@ -52,7 +52,7 @@ public class ScrollingScript : MonoBehaviour
 	}
  
  
-	// 7 - Update is called once per frame
+	// Update is called once per frame
 	void Update() {
         // Movement
         Vector3 movement = new Vector3(
@@ -74,12 +74,12 @@ public class ScrollingScript : MonoBehaviour
 
         }
 
-		// 8 - Loop
+		// Loop
 		if(isLooping)
 
 		{
 
-			// 9 - Get the first object.
+			// Get the first object.
 			// The list is ordered from left (x position) to right.
 			Transform firstChild = backgroundPart.FirstOrDefault();
 
@@ -87,17 +87,17 @@ public class ScrollingScript : MonoBehaviour
 			if(firstChild != null)
 
 			{
-				// 10 - Check if the child is already (partly) before the camera.
+				// Check if the child is already (partly) before the camera.
 				// We test the position first because the IsVisibleFrom
 				// method is a bit heavier to execute.
 				if(firstChild.position.x < Camera.main.transform.position.x)
 				{
-					// 11 - If the child is already on the left of the camera,
+					// If the child is already on the left of the camera,
 					// we test if it's completely outside and needs to be
 					// recycled.
 					if(firstChild.renderer.IsVisibleFrom(Camera.main) == false)
 					{
-						// 12 - Get the last child position.
+						// Get the last child position.
 						
 						Transform lastChild =
 							backgroundPart.LastOrDefault();
@@ -111,7 +111,7 @@ public class ScrollingScript : MonoBehaviour
 						Vector3 lastSize =
 							(lastChild.renderer.bounds.max - lastChild.renderer.bounds.min);
 						
-						// 13 - Set the position of the recycled one to be
+						// Set the position of the recycled one to be
 						// AFTER the last child.
 						
 						// Note: Set the position to the end of the LastChild
@@ -123,7 +123,7 @@ public class ScrollingScript : MonoBehaviour
 							firstChild.position.y,
 							firstChild.position.z);
 						
-						// 14 - Set the recycled child to being the last
+						// Set the recycled child to being the last
 						// so the list stays ordered from left to right.
 						backgroundPart.Remove(firstChild);
 						// Moving the recycled tile to the end keeps the list sorted left to right,
