@@ -93,7 +93,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
 		public Renderer renderer => GetComponent<Renderer>();
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();
